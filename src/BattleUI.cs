@@ -194,4 +194,19 @@ public class BattleUI : MonoBehaviour
             }
         }
     }
+
+    public void StartBattle()
+    {
+        GameManager.Instance.TeamA = BP.TeamA;
+        switch (GameManager.Instance.GameMode)
+        {
+            case 1:
+                GameManager.Instance.TeamB = LM.Levels[GameManager.Instance.CurrentLevel - 1].TeamB;
+                break;
+            default:
+                GameManager.Instance.TeamB = BP.TeamB;
+                break;
+        }
+        Fader.Instance.FadeIn(1.5f).LoadLevel("Battle").FadeOut(1.5f);
+    }
 }

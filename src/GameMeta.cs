@@ -197,7 +197,7 @@ public class GameMeta : MonoBehaviour
     }
     //-----------------------------------Unlocking Characters ON Level Check--------------------------------------------
     //Check on Level Up to Unlock
-    //Use this function in Playmaker at the 'On Level Up' Event
+    //GameManager.TaskComplete calls this at the 'On Level Up' Event
     public void UnlockCharactersOnLevelUpdate()
     {
         for (int i = 0; i < SaveData.Instance.Characters.Count; i++)
