@@ -1,6 +1,7 @@
 // Typed lines turned into what the player's input would deliver: the menu's choice of mode and
 // level, clicks on buttons, typing, dropdown picks, waiting, and a look at the screen.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -148,12 +149,13 @@ public static class Player
     }
 
     /// <summary>
-    /// The active scene and what the screen holds: texts, buttons that can be clicked, fills and
-    /// units.
+    /// The active scene and what the screen holds: texts, fills, bars and units, then the buttons
+    /// that can be clicked.
     /// </summary>
     public static void Show(TextWriter output)
     {
         output.WriteLine("scene " + Engine.ActiveScene);
+        List<string> buttons = new List<string>();
         foreach (GameObject go in Engine.SceneObjects().Where(g => g.activeInHierarchy))
         {
             string text = go.GetComponent<Text>()?.text;
@@ -167,7 +169,7 @@ public static class Player
             }
             if (button != null && button.interactable)
             {
-                output.WriteLine("  [" + go.name + "]");
+                buttons.Add(go.name);
             }
             if (image != null && image.enabled && (image.fillAmount < 1f || image.sprite != null))
             {
@@ -182,5 +184,6 @@ public static class Player
                 output.WriteLine("  unit " + go.name + " hp " + unit.HP + " at " + go.transform.position);
             }
         }
+        output.WriteLine("  buttons: " + string.Join(" ", buttons));
     }
 }

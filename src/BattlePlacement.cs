@@ -207,6 +207,9 @@ public class BattlePlacement : MonoBehaviour
 
     public void ClearGrid()
     {
+        // RemoveFromTeam works on the current team, so each grid is cleared as its own team.
+        Teams Current = CurrentTeam;
+        CurrentTeam = Teams.TeamA;
         for (int i = 0; i < GridA_Cells.Count; i++)
         {
             GridA_Cells[i].ClearCell();
@@ -221,6 +224,7 @@ public class BattlePlacement : MonoBehaviour
             TeamA.TrimExcess();
         }
 
+        CurrentTeam = Teams.TeamB;
         for (int i = 0; i < GridB_Cells.Count; i++)
         {
             GridB_Cells[i].ClearCell();
@@ -232,6 +236,7 @@ public class BattlePlacement : MonoBehaviour
             TeamB.Clear();
             TeamB.TrimExcess();
         }
+        CurrentTeam = Current;
         BUI.UpdateInterface();
     }
 
