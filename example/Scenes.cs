@@ -169,7 +169,7 @@ public static class Scenes
         RewardedVideo video = rewards.AddComponent<RewardedVideo>();
         video.RewardButton = Child<Button>(rewards, "Watch");
         video.RewardPanel = Child(rewards, "RewardPanel", false);
-        video.Coins = Child<Text>(video.RewardPanel, "Coins");
+        video.Coins = ui.StoreCoins;
 
         canvas.SetActive(true);
         Name(bp.GridA_Cells, "A");

@@ -160,6 +160,11 @@ public class AIManager : MonoBehaviour
                     AITarget = Targets[k].AITransform;
                 }
             }
+            // The first round that finds a target ends the search, so the least attacked win.
+            if (AITarget != null)
+            {
+                break;
+            }
         }
         return AITarget;
     }

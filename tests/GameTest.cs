@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +22,33 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         SystemInfo.deviceModel = "PC";
         Console.SetOut(Output);
+    }
+
+    protected string SavePath => Path.Combine(SaveFolder, "SaveData.json");
+
+    /// <summary>
+    /// What the game printed, with "\n" line ends on every system.
+    /// </summary>
+    protected string Printed => Output.ToString().Replace("\r\n", "\n");
+
+    /// <summary>
+    /// Launches the game, waits for the roster, then plays the lines.
+    /// </summary>
+    protected void StartGame(params string[] lines)
+    {
+        Scenes.Start();
+        Play("wait 3");
+        Play(lines);
+    }
+
+    protected static string Text(string path)
+    {
+        return Player.Find(path).GetComponent<Text>().text;
+    }
+
+    protected static bool Clickable(string path)
+    {
+        return Player.Find(path).GetComponent<Button>().interactable;
     }
 
     protected void Play(params string[] lines)

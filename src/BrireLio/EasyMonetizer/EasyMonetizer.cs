@@ -175,6 +175,7 @@ namespace BrireLio.EasyMonetizer
         }
         bool DisplayAdNetwork(AdNetworkSequence.AdvertType network)
         {
+            networkstate = false;
             switch (network)
             {
                 // NONE gives false, so ShowAdvertisement goes on to the secondary entry.
@@ -251,6 +252,7 @@ namespace BrireLio.EasyMonetizer
         /// </summary>
         bool CheckAdAvailability(AdNetworkSequence.AdvertType network)
         {
+            availablestate = false;
             switch (network)
             {
                 case AdNetworkSequence.AdvertType.NONE:
