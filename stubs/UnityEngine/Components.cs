@@ -32,17 +32,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine("[audio] " + name + " plays " + clip?.name);
         }
 
         public void Pause()
         {
-            isPlaying = false;
             Console.WriteLine("[audio] " + name + " paused " + clip?.name);
         }
 

@@ -55,16 +55,6 @@ namespace UnityEngine
             return instanceID;
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Serializer.Instantiate(original, null, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Serializer.Instantiate(original, position, rotation);
@@ -118,10 +108,6 @@ namespace UnityEngine
         internal bool persistent;
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components) : this(name, true, components.Contains(typeof(RectTransform)))
         {
@@ -255,12 +241,6 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -382,11 +362,8 @@ namespace UnityEngine
 
     public class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 

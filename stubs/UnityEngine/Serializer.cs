@@ -26,7 +26,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly && Serializable(f.FieldType))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && Serializable(f.FieldType))
                     {
                         yield return f;
                     }
@@ -101,7 +101,7 @@ namespace UnityEngine
         }
 
         //-----Instantiate-----
-        internal static T Instantiate<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
+        internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -113,11 +113,8 @@ namespace UnityEngine
                 FillNulls(pair.Value, 0);
             }
             root.name = source.name + "(Clone)";
-            if (position.HasValue)
-            {
-                root.transform.position = position.Value;
-                root.transform.rotation = rotation.Value;
-            }
+            root.transform.position = position;
+            root.transform.rotation = rotation;
             foreach (GameObject clone in clones)
             {
                 clone.activeSelfValue = ((GameObject)map.First(p => p.Value == clone).Key).activeSelfValue;
