@@ -157,6 +157,8 @@ public static class Scenes
         ui.BP = bp;
         bp.Rows = 3;
         bp.Columns = 3;
+        bp.TotalAGems = 500;
+        bp.TotalBGems = 500;
         bp.GridA = Child<GridLayoutGroup>(placement, "GridA").transform;
         bp.GridB = Child<GridLayoutGroup>(placement, "GridB").transform;
         bp.CharacterTypeSelecter = Child<Dropdown>(placement, "CharacterType");

@@ -116,6 +116,10 @@ public class BattleTests : GameTest
         Assert.Contains("[audio] SFX plays Victory", Printed);
         Play("wait 4.5");
         Assert.Equal("PlayerSelection", Engine.ActiveScene);
+        Fight("play 3", new[] { "Bazooka A_0_0", "Rifleman A_0_1" }, "Infantry B_0_0");
+        Assert.Equal((2, 1), (GameManager.Instance.TeamA.Count, GameManager.Instance.TeamB.Count));
+        Assert.Equal("PLAYER  ONE  WINS  !", Result());
+        Assert.Contains("[analytics] Multiplayer: Current Level=1, Team A-Total=2, Team A-Remaining=2, Team B-Total=1, Team B-Remaining=0", Printed);
     }
 
     [Fact]
