@@ -35,16 +35,16 @@ public class AIManager : MonoBehaviour
         {
             case Teams.TeamA:
                 TeamA_AI.Add(new AIBehaviours(AI, Self));
-                SortList(TeamA_AI);
+                SortList(ref TeamA_AI);
                 break;
             case Teams.TeamB:
                 TeamB_AI.Add(new AIBehaviours(AI, Self));
-                SortList(TeamB_AI);
+                SortList(ref TeamB_AI);
                 break;
         }
     }
 
-    private void SortList(List<AIBehaviours> AIList)
+    private void SortList(ref List<AIBehaviours> AIList)
     {
         AIList = AIList.OrderBy(x => x.AI.Row).ThenBy(x => x.AI.Column).ToList();
     }
@@ -86,6 +86,7 @@ public class AIManager : MonoBehaviour
                     if (TeamA_AI[i].AI.Row == AI.Row && TeamA_AI[i].AI.Column == AI.Column)
                     {
                         TeamA_AI.Remove(TeamA_AI[i]);
+                        i--;
                     }
                 }
                 break;
@@ -95,6 +96,7 @@ public class AIManager : MonoBehaviour
                     if (TeamB_AI[i].AI.Row == AI.Row && TeamB_AI[i].AI.Column == AI.Column)
                     {
                         TeamB_AI.Remove(TeamB_AI[i]);
+                        i--;
                     }
                 }
                 break;

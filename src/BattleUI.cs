@@ -157,12 +157,12 @@ public class BattleUI : MonoBehaviour
         BP.TotalAGems = int.Parse(GemsAmountField.text);
         BP.TotalBGems = int.Parse(GemsAmountField.text);
         BP.ClearGrid();
-        UpdateInterface();
 
         // Spent gems are zeroed after ClearGrid, because ClearGrid only resets gems for a team
         // that is already empty.
         BP.CurrentAGems = 0;
         BP.CurrentBGems = 0;
+        UpdateInterface();
     }
 
     public void ActivatePurchase(int Price, int CharIndex, int Type)

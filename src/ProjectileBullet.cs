@@ -52,6 +52,7 @@ public class ProjectileBullet : MonoBehaviour
         {
             Exploded = true;
             ActivateExplosion();
+            DespawnObject();
         }
         else if (Col.gameObject.layer == LayerIndex)
         {
@@ -77,9 +78,9 @@ public class ProjectileBullet : MonoBehaviour
 
     private void DespawnObject()
     {
-        // Returns the bullet to the "Projectiles" pool after DestroyTime seconds rather than
-        // destroying it.
-        PathologicalGames.PoolManager.Pools["Projectiles"].Despawn(gameObject.transform, DestroyTime);
+        // Returns the bullet to the "Projectiles" pool at once rather than destroying it, so it
+        // hits nothing more.
+        PathologicalGames.PoolManager.Pools["Projectiles"].Despawn(gameObject.transform);
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 // Stand-in for the PathologicalGames pool manager: pools by name, created on first use in the
-// scene; Spawn reuses a despawned instance of the prefab, Despawn deactivates one after a delay.
-using System.Collections;
+// scene; Spawn reuses a despawned instance of the prefab, Despawn deactivates one.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,19 +50,10 @@ namespace PathologicalGames
             return spawned.transform;
         }
 
-        public void Despawn(Transform instance, float seconds)
+        public void Despawn(Transform instance)
         {
-            StartCoroutine(DespawnAfter(instance, seconds));
-        }
-
-        IEnumerator DespawnAfter(Transform instance, float seconds)
-        {
-            yield return new WaitForSeconds(seconds);
-            if (instance != null && instance.gameObject.activeSelf)
-            {
-                instance.SendMessage("OnDespawned");
-                instance.gameObject.SetActive(false);
-            }
+            instance.SendMessage("OnDespawned");
+            instance.gameObject.SetActive(false);
         }
     }
 }

@@ -163,6 +163,42 @@ public class BattleTests : GameTest
         Assert.Equal("PlayerSelection", Engine.ActiveScene);
     }
 
+    static AIBehaviour Target(float z)
+    {
+        GameObject go = new GameObject("Target");
+        go.layer = 11;
+        go.transform.position = new Vector3(0, 0, z);
+        go.AddComponent<SphereCollider>();
+        AIBehaviour ai = go.AddComponent<AIBehaviour>();
+        ai.enabled = false;
+        ai.HP = 100;
+        return ai;
+    }
+
+    [Fact]
+    public void BulletHitsFirstEnemyOnlyAndGoesBackToPool()
+    {
+        StartGame();
+        ProjectileWeapon gun = new GameObject("Gun").AddComponent<ProjectileWeapon>();
+        gun.WeaponOrigin = gun.transform;
+        gun.bulletPrefab = Scenes.Prefab(2).GetComponent<AIWeapon>().BulletPrefab;
+        gun.WeaponDamage = 30;
+        gun.BulletForce = 1500f;
+        gun.CollisionMask = "TeamB";
+        gun.LayerIndex = 1 << 11;
+        AIBehaviour first = Target(3), behind = Target(6);
+        gun.WeaponAttack(0);
+        Play("wait 0.04");
+        ProjectileBullet bullet = Object.FindObjectOfType<ProjectileBullet>();
+        Play("wait 0.5");
+        Assert.Equal((70, 100, false), (first.HP, behind.HP, bullet.gameObject.activeSelf));
+        bullet.isExplosive = true;
+        bullet.ExplosionRadius = 1f;
+        gun.WeaponAttack(0);
+        Play("wait 0.5");
+        Assert.Equal((40, 100, false), (first.HP, behind.HP, bullet.gameObject.activeSelf));
+    }
+
     static AIBehaviour Soldier(AIManager manager, Teams team, int column, float x)
     {
         GameObject go = new GameObject("Soldier");
@@ -180,14 +216,16 @@ public class BattleTests : GameTest
         AIManager manager = new GameObject("Manager").AddComponent<AIManager>();
         AIBehaviour attacker = Soldier(manager, Teams.TeamA, 0, 0);
         AIBehaviour second = Soldier(manager, Teams.TeamA, 1, 0);
-        AIBehaviour near = Soldier(manager, Teams.TeamB, 0, 5);
         AIBehaviour far = Soldier(manager, Teams.TeamB, 1, 10);
+        AIBehaviour near = Soldier(manager, Teams.TeamB, 0, 5);
+        Assert.Equal(new[] { near, far }, manager.TeamB_AI.Select(x => x.AI));
         Assert.Same(near.transform, manager.FindNearestTarget(attacker.transform, Teams.TeamA, attacker));
         Assert.Equal((near, 1), (attacker.TargetAI, near.CurrentAttackers));
         Assert.Same(attacker, Assert.Single(near.AIAttackers));
         Assert.Same(far.transform, manager.FindNearestTarget(second.transform, Teams.TeamA, second));
         manager.DecreaseAttacker(attacker, near);
         Assert.Equal((0, 0), (near.CurrentAttackers, near.AIAttackers.Count));
+        Soldier(manager, Teams.TeamB, 1, 12);
         AIBehaviour sameCell = new GameObject("Other").AddComponent<AIBehaviour>();
         sameCell.Column = 1;
         manager.RemoveFromList(Teams.TeamB, sameCell);
