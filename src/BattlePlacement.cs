@@ -8,24 +8,24 @@ using UnityEngine.UI;
 /// </summary>
 public class BattlePlacement : MonoBehaviour
 {
-    [HeaderAttribute("Teams")]
+    [Header("Teams")]
     public Teams CurrentTeam;
 
-    [HeaderAttribute("UI Grid")]
+    [Header("UI Grid")]
     public int Rows;
     public int Columns;
     public GameObject UICell;
     public Dropdown CharacterTypeSelecter;
 
-    [HeaderAttribute("Grid A")]
+    [Header("Grid A")]
     public Transform GridA;
     public int GridA_Blocks;
 
-    [HeaderAttribute("Grid B")]
+    [Header("Grid B")]
     public Transform GridB;
     public int GridB_Blocks;
 
-    [HeaderAttribute("Characters")]
+    [Header("Characters")]
     public GameObject CharacterButton;
     public GameObject ButtonHighlight;
     public RectTransform CharactersPanel;

@@ -8,13 +8,13 @@ using BrireLio.EasyMonetizer;
 /// </summary>
 public class BattleUI : MonoBehaviour
 {
-    [HeaderAttribute("Single Player")]
+    [Header("Single Player")]
     public GameObject SinglePlayerObj;
     public Text GemsAmount;
     public Image GemsFill;
     public Text LevelNumber;
 
-    [HeaderAttribute("Multi Player")]
+    [Header("Multi Player")]
     public GameObject MultiPlayerObj;
     public GameObject GemsLimitPanel;
     public Text PlayerOneGems;
@@ -24,7 +24,7 @@ public class BattleUI : MonoBehaviour
     public Button SetButton;
     public InputField GemsAmountField;
 
-    [HeaderAttribute("Sandbox")]
+    [Header("Sandbox")]
     public GameObject SandboxObj;
     public Image PlayerYouBtn;
     public Sprite[] PlayerYou;

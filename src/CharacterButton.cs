@@ -13,7 +13,7 @@ public class CharacterButton : MonoBehaviour
     public Image Accuracy;
     public Image Icon;
 
-    [HeaderAttribute("Locked Properties")]
+    [Header("Locked Properties")]
     public GameObject LockedState;
     public Text RequiredLevel;
     public Text Price;

@@ -24,9 +24,9 @@ public class LevelManager : MonoBehaviour {
     private void CacheCharactersMeta()
     {
         // CurrentLevel is 1-based, so level 1 reads Levels[0].
-        for (int k = 0; k < Levels[BrireLio.GameDevKit.GameManager.Instance.CurrentLevel - 1].TeamB.Count; k++)
+        for (int k = 0; k < Levels[GameManager.Instance.CurrentLevel - 1].TeamB.Count; k++)
         {
-            GetCharacterInfo(Levels[BrireLio.GameDevKit.GameManager.Instance.CurrentLevel - 1].TeamB[k]);
+            GetCharacterInfo(Levels[GameManager.Instance.CurrentLevel - 1].TeamB[k]);
         }
     }
 

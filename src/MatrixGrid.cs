@@ -10,13 +10,13 @@ using UnityEngine.Analytics;
 /// </summary>
 public class MatrixGrid : MonoBehaviour
 {
-    [HeaderAttribute("3D Grid")]
+    [Header("3D Grid")]
     public int Rows;
     public int Columns;
     public int CellOffset = 5;
     public GameObject Cell;
 
-    [HeaderAttribute("Grid Transforms")]
+    [Header("Grid Transforms")]
     public Transform TeamA_T;
     public Transform TeamA_Parent;
     public Transform TeamB_T;
@@ -29,7 +29,7 @@ public class MatrixGrid : MonoBehaviour
     public List<CellProperties> TeamA;
     public List<CellProperties> TeamB;
 
-    [HeaderAttribute("UI")]
+    [Header("UI")]
     public EnergyBar TeamAProgress;
     public EnergyBar TeamBProgress;
     public GameObject BattleStatusPanel;
