@@ -119,7 +119,7 @@ public class BattleUI : MonoBehaviour
     {
         GemsAmount.text = BP.CurrentAGems + " / " + BP.TotalAGems;
         // A total of zero makes the float division produce NaN or infinity.
-        GemsFill.fillAmount = (float)BP.CurrentAGems / (float)BP.TotalAGems;
+        GemsFill.fillAmount = (float)BP.CurrentAGems / BP.TotalAGems;
     }
 
     void UpdateMultiPlayer()
@@ -127,8 +127,8 @@ public class BattleUI : MonoBehaviour
         PlayerOneGems.text = BP.CurrentAGems + " / " + BP.TotalAGems;
         PlayerTwoGems.text = BP.CurrentBGems + " / " + BP.TotalBGems;
 
-        PlayerOneGemsFill.fillAmount = (float)BP.CurrentAGems / (float)BP.TotalAGems;
-        PlayerTwoGemsFill.fillAmount = (float)BP.CurrentBGems / (float)BP.TotalBGems;
+        PlayerOneGemsFill.fillAmount = (float)BP.CurrentAGems / BP.TotalAGems;
+        PlayerTwoGemsFill.fillAmount = (float)BP.CurrentBGems / BP.TotalBGems;
     }
 
     void UpdateSandbox()

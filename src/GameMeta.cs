@@ -51,7 +51,6 @@ public class GameMeta : MonoBehaviour
         private set;
     }
 
-    private bool Exist;
     //------------------------------------------Inspector Info-------------------------------------------------------
     [Header("Character Meta", order = 1)]
     public List<CharactersMeta> GameCharacters = new List<CharactersMeta>();
@@ -192,8 +191,7 @@ public class GameMeta : MonoBehaviour
     private bool CheckforDuplication(CharactersMeta Character)
     {
         // A character is identified by CharacterType plus Index; name and stats play no part.
-        Exist = SaveData.Instance.Characters.Any(x => x.CharacterType == Character.CharacterType && x.Index == Character.Index);
-        return Exist;
+        return SaveData.Instance.Characters.Any(x => x.CharacterType == Character.CharacterType && x.Index == Character.Index);
     }
     //-----------------------------------Unlocking Characters ON Level Check--------------------------------------------
     //Check on Level Up to Unlock

@@ -42,6 +42,5 @@ public class LevelManager : MonoBehaviour {
         Character.Accuracy = META.Accuracy;
         Character.Damage = META.Damage;
         Character.Speed = META.Speed;
-        META = null;
     }
 }

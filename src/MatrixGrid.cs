@@ -186,8 +186,8 @@ public class MatrixGrid : MonoBehaviour
     /// </summary>
     void UpdatInterface()
     {
-        TeamAProgress.ValueF = ((float)TeamA.Count / (float)TotalTeamA);
-        TeamBProgress.ValueF = ((float)TeamB.Count / (float)TotalTeamB);
+        TeamAProgress.ValueF = (float)TeamA.Count / TotalTeamA;
+        TeamBProgress.ValueF = (float)TeamB.Count / TotalTeamB;
     }
 
     void CheckBattleStatus(Teams Team)
@@ -342,13 +342,12 @@ public class MatrixGrid : MonoBehaviour
     /// </summary>
     void LevelAnalytics(string Identifier)
     {
-        string myEvent = Identifier;
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("Current Level", GameManager.Instance.CurrentLevel);
         parameters.Add("Team A-Total", TotalTeamA);
         parameters.Add("Team A-Remaining", TeamA.Count);
         parameters.Add("Team B-Total", TotalTeamB);
         parameters.Add("Team B-Remaining", TeamB.Count);
-        Analytics.CustomEvent(myEvent, parameters);
+        Analytics.CustomEvent(Identifier, parameters);
     }
 }

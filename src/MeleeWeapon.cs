@@ -10,7 +10,6 @@ public class MeleeWeapon : MonoBehaviour
     [HideInInspector] public string CollisionMask;
     [HideInInspector] public int LayerIndex;
     //--------------------------------------------Internal Components--------------------------------------------------
-    private Collider[] Cols;
     [HideInInspector] public AudioSource Audio;
     [HideInInspector] public AudioClip Sound;
 
@@ -19,7 +18,7 @@ public class MeleeWeapon : MonoBehaviour
         // Each origin tests its own sphere, so a unit inside two spheres takes damage twice.
         for (int k = 0; k < WeaponOrigin.Count; k++)
         {
-            Cols = Physics.OverlapSphere(WeaponOrigin[k].position, SphereRadius, LayerIndex);
+            Collider[] Cols = Physics.OverlapSphere(WeaponOrigin[k].position, SphereRadius, LayerIndex);
             if (Cols.Length > 0)
             {
                 for (int i = 0; i < Cols.Length; i++)
@@ -35,7 +34,6 @@ public class MeleeWeapon : MonoBehaviour
 
     public void WeaponAttack(float attackDelay)
     {
-        Cols = null;
         // Invoke resolves by name, so renaming FireWeapon stops attacks without a compile error.
         Invoke("FireWeapon", attackDelay);
     }

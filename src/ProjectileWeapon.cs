@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ProjectileWeapon : MonoBehaviour
 {
-	private ProjectileBullet TempBullet;
 	//--------------------------------------------Inspector Properties--------------------------------------------------
 	public int WeaponDamage;
     public float BulletForce;
@@ -18,7 +17,7 @@ public class ProjectileWeapon : MonoBehaviour
     private void FireWeapon()
     {
         var bullet = PathologicalGames.PoolManager.Pools["Projectiles"].Spawn(bulletPrefab, WeaponOrigin.position, WeaponOrigin.rotation);
-        TempBullet = bullet.GetComponent<ProjectileBullet>();
+        var TempBullet = bullet.GetComponent<ProjectileBullet>();
         TempBullet.BulletDamage = WeaponDamage;
         TempBullet.CollisionMask = CollisionMask;
         if (!TempBullet.isExplosive)
@@ -39,7 +38,6 @@ public class ProjectileWeapon : MonoBehaviour
             TempBullet.LayerIndex = LayerIndex;
         }
         bullet.GetComponent<Rigidbody>().AddForce(bullet.transform.forward * BulletForce);
-        TempBullet = null;
     }
 
     public void WeaponAttack(float attackDelay)
